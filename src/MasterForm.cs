@@ -413,7 +413,7 @@ namespace VoodooTools
                             if (max_options > 0)
                             {
                                 int current_option_index = 0;
-                                tempIndex = 0;
+                                tempIndex = ChipIndex;
                                 if (tempIndex != -1)
                                 {
                                     while (tempIndex != -1)
