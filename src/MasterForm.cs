@@ -211,11 +211,12 @@ namespace VoodooTools
         private bool LoadXml(string FileName)
         {
             bool loaded = false;
+            StreamReader sr = null;
 
             try
             {
                 // First try to use localized Prompts
-                StreamReader sr = new StreamReader(FileName);
+                sr = new StreamReader(FileName);
                 XmlTextReader reader = new XmlTextReader(sr);
                 XmlSchemaCollection sc = new XmlSchemaCollection();
             	// The schema file is loaded from the working directory under a fixed name, just as
@@ -276,6 +277,10 @@ namespace VoodooTools
             }
             catch (Exception e)
             {
+                if (sr != null)
+                {
+                    sr.Close();
+                }
                 MessageBox.Show("Error in Load Xml", e.Message);
                 return false;
             }
@@ -725,8 +730,15 @@ namespace VoodooTools
             StreamWriter sw = new StreamWriter(npcs);
             StreamReader sr = new StreamReader(npcs);
 
-            // Connect to the pipe or wait until the pipe is available.
-            npcs.Connect();
+            // Connect to the pipe, or give up when the service does not answer within 5 seconds.
+            try
+            {
+                npcs.Connect(5000);
+            }
+            catch (TimeoutException)
+            {
+                return false;
+            }
             // AutoFlush makes each WriteLine reach the server at once. The server waits for that
             // line before it sends data.
             sw.AutoFlush = true;
@@ -771,7 +783,14 @@ namespace VoodooTools
                 sw = new StreamWriter(npcs);
                 sr = new StreamReader(npcs);
 
-                npcs.Connect();
+                try
+                {
+                    npcs.Connect(5000);
+                }
+                catch (TimeoutException)
+                {
+                    return false;
+                }
                 sw.AutoFlush = true;
 
                 if (sr.ReadLine() == "TeltevoAdapterServer")
@@ -842,9 +861,9 @@ namespace VoodooTools
             }
 
             // Get information on the adapter from registry
+            RegistryKey cKey = null;
             try
             {
-                RegistryKey cKey;
                 string AdapterString = "";
                 // The key is opened for writing even though it is only read here. A failure, such
                 // as missing rights, is caught below, and the method still returns true.
@@ -1076,6 +1095,10 @@ namespace VoodooTools
             }
             catch (Exception e)
             {
+                if (cKey != null)
+                {
+                    cKey.Close();
+                }
                 MessageBox.Show("Error in GetAdapterInfo Insufficient Access rights to modify registry", e.Message);
             }
 
@@ -1129,8 +1152,8 @@ namespace VoodooTools
         }
 
         /// <summary>
-        /// Writes each entry flagged Changed and then clears the flag, so pressing Apply again does
-        /// not rewrite unchanged values. It always returns true.
+        /// Writes each entry flagged Changed and clears the flag once it is written, so pressing
+        /// Apply again rewrites only what failed. It always returns true.
         /// </summary>
         private bool saveChangedEntries()
         {
@@ -1140,8 +1163,7 @@ namespace VoodooTools
 
                 if (data.Changed == true)
                 {
-                    SetRegValue(data);
-                    data.Changed = false;
+                    data.Changed = !SetRegValue(data);
                 }
             }
 
@@ -1151,21 +1173,18 @@ namespace VoodooTools
 
                 if (data.Changed == true)
                 {
-                    SetRegValue(data);
-                    data.Changed = false;
+                    data.Changed = !SetRegValue(data);
                 }
             }
 
             if (d3dAaData.Changed == true)
             {
-                SetRegValue(d3dAaData);
-                d3dAaData.Changed = false;
+                d3dAaData.Changed = !SetRegValue(d3dAaData);
             }
 
             if (glideAaData.Changed == true)
             {
-                SetRegValue(glideAaData);
-                glideAaData.Changed = false;
+                glideAaData.Changed = !SetRegValue(glideAaData);
             }
 
             return true;
@@ -1174,9 +1193,10 @@ namespace VoodooTools
         // Registry routines
         private void GetRegValue(RegEntryData data)
         {
+            RegistryKey regKey = null;
+
             try
             {
-                RegistryKey regKey;
                 object o;
 
                 switch (data.SubKeyIndex)
@@ -1276,21 +1296,25 @@ namespace VoodooTools
             }
             catch (Exception)
             {
+                if (regKey != null)
+                {
+                    regKey.Close();
+                }
             }
         }
 
         /// <summary>
         /// Writes the selected option as the kind the KeyType implies. The option "*" deletes the
-        /// value instead. Any exception is swallowed, so a failed write leaves no sign except for
-        /// the ValueInReg already set.
+        /// value instead, if there is one. A failed write is shown and returns false, so the
+        /// caller keeps the entry Changed.
         /// </summary>
-        private void SetRegValue(RegEntryData data)
+        private bool SetRegValue(RegEntryData data)
         {
             uint u;
+            RegistryKey regKey = null;
 
             try
             {
-                RegistryKey regKey;
                 object o = null;
                 RegistryValueKind rvk;
                 switch (data.SubKeyIndex)
@@ -1306,7 +1330,7 @@ namespace VoodooTools
                             case (int)KeyType.Boolean:
                                 // A Boolean is written as 4 little-endian bytes. For example, "1"
                                 // gives 01 00 00 00, which matches what GetRegValue decodes.
-                                u = uint.Parse(data.Data[data.currentIndex]);
+                                u = data.Data[data.currentIndex] == "*" ? 0 : uint.Parse(data.Data[data.currentIndex]);
                                 byte[] data_array = new byte[4];
                                 data.ValueInReg = u.ToString();
                                 data_array[0] = (byte)(u & 0x000000FF);
@@ -1322,7 +1346,7 @@ namespace VoodooTools
                                 rvk = RegistryValueKind.String;
                                 break;
                             case (int)KeyType.Dword:
-                                u = uint.Parse(data.Data[data.currentIndex]);
+                                u = data.Data[data.currentIndex] == "*" ? 0 : uint.Parse(data.Data[data.currentIndex]);
                                 data.ValueInReg = u.ToString();
                                 o = u;
                                 rvk = RegistryValueKind.DWord;
@@ -1332,7 +1356,7 @@ namespace VoodooTools
                             // deleted rather than written.
                             if (data.Data[data.currentIndex] == "*")
                             {
-                                regKey.DeleteValue(data.RegKey);
+                                regKey.DeleteValue(data.RegKey, false);
                             }
                             else
                             {
@@ -1347,7 +1371,7 @@ namespace VoodooTools
                         switch (data.KeyType)
                         {
                             case (int)KeyType.Boolean:
-                                u = uint.Parse(data.Data[data.currentIndex]);
+                                u = data.Data[data.currentIndex] == "*" ? 0 : uint.Parse(data.Data[data.currentIndex]);
                                 byte[] data_array = new byte[4];
                                 data.ValueInReg = u.ToString();
                                 data_array[0] = (byte)(u & 0x000000FF);
@@ -1363,7 +1387,7 @@ namespace VoodooTools
                                 rvk = RegistryValueKind.String;
                                 break;
                             case (int)KeyType.Dword:
-                                u = uint.Parse(data.Data[data.currentIndex]);
+                                u = data.Data[data.currentIndex] == "*" ? 0 : uint.Parse(data.Data[data.currentIndex]);
                                 data.ValueInReg = u.ToString();
                                 o = u;
                                 rvk = RegistryValueKind.DWord;
@@ -1371,7 +1395,7 @@ namespace VoodooTools
                         }
                             if (data.Data[data.currentIndex] == "*")
                             {
-                                regKey.DeleteValue(data.RegKey);
+                                regKey.DeleteValue(data.RegKey, false);
                             }
                             else
                             {
@@ -1381,9 +1405,16 @@ namespace VoodooTools
                             break;
                     }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                if (regKey != null)
+                {
+                    regKey.Close();
+                }
+                MessageBox.Show("Error Writing " + data.RegKey, e.Message);
+                return false;
             }
+            return true;
         }
 
         // Helper routines

@@ -50,18 +50,19 @@ namespace VoodooTools.Tests
         }
 
         /// <summary>
-        /// No adapter served, or several and the user cancels the choice.
+        /// No service (null) or no adapter served, or several and the user cancels the choice.
         /// </summary>
         [Theory]
+        [InlineData(new object[] { null })]
         [InlineData()]
         [InlineData("Voodoo 3 3000", "Voodoo5 5500 AGP")]
         public void NoAdapterChosenSaysNoCompatibleAdapter(params string[] adapters)
         {
-            using (new AdapterStub(adapters))
+            using (adapters == null ? null : new AdapterStub(adapters))
                 Ui.Run(() =>
                 {
                     List<string> texts = new List<string>();
-                    if (adapters.Length > 1)
+                    if (adapters != null && adapters.Length > 1)
                         Ui.OnModals(select => Ui.Click(select, "CancelButton"), Ui.CloseMessage(texts));
                     else
                         Ui.OnModals(Ui.CloseMessage(texts));

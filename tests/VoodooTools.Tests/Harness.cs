@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -58,7 +59,7 @@ namespace VoodooTools.Tests
 
         /// <summary>
         /// Runs the body on its own STA thread, as the program runs its window, and rethrows what
-        /// it threw.
+        /// it threw. A body still running after a minute fails the test as hung.
         /// </summary>
         public static void Run(Action body)
         {
@@ -69,10 +70,23 @@ namespace VoodooTools.Tests
                 catch (Exception e) { error = e; }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
-            thread.Join();
+            Xunit.Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "The window hung.");
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// Writes the shipped settings file, changed by the given edit, and its schema to a folder
+        /// of their own (Mono keeps a loaded schema file open).
+        /// </summary>
+        public static string Settings(string name, Func<string, string> edit)
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "VoodooTools" + name)).FullName;
+            File.WriteAllText(Path.Combine(folder, "VoodooTools.xml"), edit(File.ReadAllText(Path.Combine(Output, "VoodooTools.xml"))));
+            File.Copy(Path.Combine(Output, "VoodooToolsXML.xsd"), Path.Combine(folder, "VoodooToolsXML.xsd"), true);
+            return folder;
         }
 
         /// <summary>

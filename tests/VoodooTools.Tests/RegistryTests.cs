@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -168,6 +169,57 @@ namespace VoodooTools.Tests
                 Assert.Equal(0, Stored(null, "FrameSync"));
                 Assert.Equal(new byte[] { 1, 0, 0, 0 }, Stored("D3D", "SharpText"));
                 Assert.Null(Stored("Glide", "TextureFilter"));
+            }
+        }
+
+        [Fact]
+        public void ApplyDeletesANumberOrBooleanSettingWhoseOptionIsStar()
+        {
+            string folder = Ui.Settings("Star", x => x.Replace("<OptionValues>0,1</OptionValues>", "<OptionValues>0,*</OptionValues>"));
+            using (new AdapterStub(Card))
+            {
+                Store(null, "FrameSync", 0, RegistryValueKind.DWord);
+                Store("D3D", "SharpText", new byte[] { 1, 0, 0, 0 }, RegistryValueKind.Binary);
+                Ui.Run(() =>
+                {
+                    MasterForm form = Ui.Open(folder);
+                    Choose(form, "direct3dTreeView", 0, 1);
+                    Choose(form, "direct3dTreeView", 1, 1);
+                    Ui.Click(form, "ApplyButton");
+                    form.Close();
+                });
+                Assert.Null(Stored(null, "FrameSync"));
+                Assert.Null(Stored("D3D", "SharpText"));
+            }
+        }
+
+        /// <summary>
+        /// With the Glide key gone, Apply says so and keeps the setting pending for the next one.
+        /// </summary>
+        [Fact]
+        public void ApplyReportsAndKeepsASettingItCouldNotWrite()
+        {
+            using (new AdapterStub(Card))
+            {
+                Ui.Run(() =>
+                {
+                    MasterForm form = Ui.Open();
+                    using (RegistryKey key = AdapterStub.Open(1))
+                        key.DeleteSubKey("Glide");
+                    Choose(form, "glideTreeView", 0, 0);
+                    List<string> texts = new List<string>();
+                    Ui.OnModals(Ui.CloseMessage(texts), Ui.CloseMessage(texts));
+                    Ui.Click(form, "ApplyButton");
+                    Assert.Contains("Error Writing TextureFilter", texts);
+                    Assert.True(Entry(form, "glideTreeView", 0).Changed);
+
+                    using (RegistryKey key = AdapterStub.Open(1))
+                        key.CreateSubKey("Glide").Close();
+                    Ui.Click(form, "ApplyButton");
+                    Assert.False(Entry(form, "glideTreeView", 0).Changed);
+                    form.Close();
+                });
+                Assert.Equal("bilinear", Stored("Glide", "TextureFilter"));
             }
         }
 

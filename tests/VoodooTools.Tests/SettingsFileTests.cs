@@ -34,13 +34,13 @@ namespace VoodooTools.Tests
         [InlineData("en-GB", "Adapter Settings", "D3D\\Frame Sync")]
         public void TakesTheCulturesBlockElseUsEnglish(string culture, string title, string firstEntry)
         {
-            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "VoodooTools" + culture)).FullName;
-            string shipped = File.ReadAllText(Path.Combine(Ui.Output, "VoodooTools.xml"));
-            int start = shipped.IndexOf("<Prompts>"), end = shipped.IndexOf("</Prompts>") + 10;
-            string german = shipped.Substring(start, end - start).Replace("0x0409", "0x0407")
-                .Replace("Adapter Settings", "Adaptereinstellungen").Replace("Frame Sync", "Bildsynchronisation");
-            File.WriteAllText(Path.Combine(folder, "VoodooTools.xml"), shipped.Insert(start, german));
-            File.Copy(Path.Combine(Ui.Output, "VoodooToolsXML.xsd"), Path.Combine(folder, "VoodooToolsXML.xsd"), true);
+            string folder = Ui.Settings(culture, shipped =>
+            {
+                int start = shipped.IndexOf("<Prompts>"), end = shipped.IndexOf("</Prompts>") + 10;
+                string german = shipped.Substring(start, end - start).Replace("0x0409", "0x0407")
+                    .Replace("Adapter Settings", "Adaptereinstellungen").Replace("Frame Sync", "Bildsynchronisation");
+                return shipped.Insert(start, german);
+            });
 
             using (new AdapterStub("Voodoo5 5500 AGP"))
                 Ui.Run(() =>
