@@ -22,7 +22,7 @@ namespace VoodooTools
         /// "Voodoo3".
         /// </summary>
         private const int BothChips = 0;
-        private const int VSA00 = 1;
+        private const int VSA100 = 1;
         private const int Voodoo3 = 2;
 
         /// <summary>
@@ -299,16 +299,16 @@ namespace VoodooTools
                 return false;
             }
 
-            int ChipIndex = 0;
+            int search_start = 0;
             int start_prompts = -1;
             int end_prompts = -1;
 
-            // Each pass handles one Prompts block, and ChipIndex moves past its closing tag. The
+            // Each pass handles one Prompts block, and search_start moves past its closing tag. The
             // loop ends when no opening or closing tag is left.
             do
             {
-                start_prompts = XmlString.IndexOf("<Prompts>", ChipIndex, XmlString.Length - ChipIndex);
-                end_prompts = XmlString.IndexOf("</Prompts>", ChipIndex, XmlString.Length - ChipIndex);
+                start_prompts = XmlString.IndexOf("<Prompts>", search_start, XmlString.Length - search_start);
+                end_prompts = XmlString.IndexOf("</Prompts>", search_start, XmlString.Length - search_start);
 
                 if (start_prompts != -1 && end_prompts != -1)
                 {
@@ -316,8 +316,8 @@ namespace VoodooTools
                     {
                         // The language code is searched only up to the end of this block, so a
                         // later block's code is never taken by mistake.
-                        int start_lc = XmlString.IndexOf("<LanguageCode>", ChipIndex, end_prompts - ChipIndex);
-                        int end_lc = XmlString.IndexOf("</LanguageCode>", ChipIndex, end_prompts - ChipIndex);
+                        int start_lc = XmlString.IndexOf("<LanguageCode>", search_start, end_prompts - search_start);
+                        int end_lc = XmlString.IndexOf("</LanguageCode>", search_start, end_prompts - search_start);
                         int currentLcId = Thread.CurrentThread.CurrentCulture.LCID;
 
                         if (useUS)
@@ -339,86 +339,86 @@ namespace VoodooTools
                         {
                             // Tab 0 is the Direct3D page and tab 1 is the Glide page, which
                             // follows the order in which they are added in InitializeComponent.
-                            int start_tabtitle = XmlString.IndexOf("<D3DTabTitle>", ChipIndex, end_prompts - ChipIndex);
-                            int end_tabtitle = XmlString.IndexOf("</D3DTabTitle>", ChipIndex, end_prompts - ChipIndex);
+                            int start_tabtitle = XmlString.IndexOf("<D3DTabTitle>", search_start, end_prompts - search_start);
+                            int end_tabtitle = XmlString.IndexOf("</D3DTabTitle>", search_start, end_prompts - search_start);
                             tabControl.TabPages[0].Text = XmlString.Substring(start_tabtitle + 13, end_tabtitle - start_tabtitle -13);
 
-                            start_tabtitle = XmlString.IndexOf("<GlideTabTitle>", ChipIndex, end_prompts - ChipIndex);
-                            end_tabtitle = XmlString.IndexOf("</GlideTabTitle>", ChipIndex, end_prompts - ChipIndex);
+                            start_tabtitle = XmlString.IndexOf("<GlideTabTitle>", search_start, end_prompts - search_start);
+                            end_tabtitle = XmlString.IndexOf("</GlideTabTitle>", search_start, end_prompts - search_start);
                             tabControl.TabPages[1].Text = XmlString.Substring(start_tabtitle + 15, end_tabtitle - start_tabtitle - 15);
 
-                            int start_d3d_aa_label = XmlString.IndexOf("<D3DAALabel>", ChipIndex, end_prompts - ChipIndex);
-                            int end_d3d_aa_label = XmlString.IndexOf("</D3DAALabel>", ChipIndex, end_prompts - ChipIndex);
+                            int start_d3d_aa_label = XmlString.IndexOf("<D3DAALabel>", search_start, end_prompts - search_start);
+                            int end_d3d_aa_label = XmlString.IndexOf("</D3DAALabel>", search_start, end_prompts - search_start);
                             d3dAaLabel.Text = XmlString.Substring(start_d3d_aa_label + 12, end_d3d_aa_label - start_d3d_aa_label - 12);
 
-                            int start_glide_aa_label = XmlString.IndexOf("<GlideAALabel>", ChipIndex, end_prompts - ChipIndex);
-                            int end_glide_aa_label = XmlString.IndexOf("</GlideAALabel>", ChipIndex, end_prompts - ChipIndex);
+                            int start_glide_aa_label = XmlString.IndexOf("<GlideAALabel>", search_start, end_prompts - search_start);
+                            int end_glide_aa_label = XmlString.IndexOf("</GlideAALabel>", search_start, end_prompts - search_start);
                             glideAaLabel.Text = XmlString.Substring(start_glide_aa_label + 14, end_glide_aa_label - start_glide_aa_label - 14);
 
 
                             // AAPrompt1 to AAPrompt5 are only stored here. GetAdapterInfo places
                             // them into the AA option lists in a per-card order.
-                            int start_aa_prompt = XmlString.IndexOf("<AAPrompt1>", ChipIndex, end_prompts - ChipIndex);
-                            int end_aa_prompt = XmlString.IndexOf("</AAPrompt1>", ChipIndex, end_prompts - ChipIndex);
+                            int start_aa_prompt = XmlString.IndexOf("<AAPrompt1>", search_start, end_prompts - search_start);
+                            int end_aa_prompt = XmlString.IndexOf("</AAPrompt1>", search_start, end_prompts - search_start);
                             AAPrompt1 = XmlString.Substring(start_aa_prompt + 11, end_aa_prompt - start_aa_prompt - 11);
 
-                            start_aa_prompt = XmlString.IndexOf("<AAPrompt2>", ChipIndex, end_prompts - ChipIndex);
-                            end_aa_prompt = XmlString.IndexOf("</AAPrompt2>", ChipIndex, end_prompts - ChipIndex);
+                            start_aa_prompt = XmlString.IndexOf("<AAPrompt2>", search_start, end_prompts - search_start);
+                            end_aa_prompt = XmlString.IndexOf("</AAPrompt2>", search_start, end_prompts - search_start);
                             AAPrompt2 = XmlString.Substring(start_aa_prompt + 11, end_aa_prompt - start_aa_prompt - 11);
 
-                            start_aa_prompt = XmlString.IndexOf("<AAPrompt3>", ChipIndex, end_prompts - ChipIndex);
-                            end_aa_prompt = XmlString.IndexOf("</AAPrompt3>", ChipIndex, end_prompts - ChipIndex);
+                            start_aa_prompt = XmlString.IndexOf("<AAPrompt3>", search_start, end_prompts - search_start);
+                            end_aa_prompt = XmlString.IndexOf("</AAPrompt3>", search_start, end_prompts - search_start);
                             AAPrompt3 = XmlString.Substring(start_aa_prompt + 11, end_aa_prompt - start_aa_prompt - 11);
 
-                            start_aa_prompt = XmlString.IndexOf("<AAPrompt4>", ChipIndex, end_prompts - ChipIndex);
-                            end_aa_prompt = XmlString.IndexOf("</AAPrompt4>", ChipIndex, end_prompts - ChipIndex);
+                            start_aa_prompt = XmlString.IndexOf("<AAPrompt4>", search_start, end_prompts - search_start);
+                            end_aa_prompt = XmlString.IndexOf("</AAPrompt4>", search_start, end_prompts - search_start);
                             AAPrompt4 = XmlString.Substring(start_aa_prompt + 11, end_aa_prompt - start_aa_prompt - 11);
 
-                            start_aa_prompt = XmlString.IndexOf("<AAPrompt5>", ChipIndex, end_prompts - ChipIndex);
-                            end_aa_prompt = XmlString.IndexOf("</AAPrompt5>", ChipIndex, end_prompts - ChipIndex);
+                            start_aa_prompt = XmlString.IndexOf("<AAPrompt5>", search_start, end_prompts - search_start);
+                            end_aa_prompt = XmlString.IndexOf("</AAPrompt5>", search_start, end_prompts - search_start);
                             AAPrompt5 = XmlString.Substring(start_aa_prompt + 11, end_aa_prompt - start_aa_prompt - 11);
 
 
-                            int start_ws = XmlString.IndexOf("<Title>", ChipIndex, end_prompts - ChipIndex);
-                            int end_ws = XmlString.IndexOf("</Title>", ChipIndex, end_prompts - ChipIndex);
+                            int start_ws = XmlString.IndexOf("<Title>", search_start, end_prompts - search_start);
+                            int end_ws = XmlString.IndexOf("</Title>", search_start, end_prompts - search_start);
                             this.Text = XmlString.Substring(start_ws + 7, end_ws - start_ws - 7);
                     
 
-                            start_ws = XmlString.IndexOf("<OkText>", ChipIndex, end_prompts - ChipIndex);
-                            end_ws = XmlString.IndexOf("</OkText>", ChipIndex, end_prompts - ChipIndex);
+                            start_ws = XmlString.IndexOf("<OkText>", search_start, end_prompts - search_start);
+                            end_ws = XmlString.IndexOf("</OkText>", search_start, end_prompts - search_start);
                             OkText = XmlString.Substring(start_ws + 8, end_ws - start_ws - 8);
                             // OkText and CancelText are also passed to the select and edit
                             // dialogs, so those dialogs show the same language.
                             this.okButton.Text = OkText;
 
-                            start_ws = XmlString.IndexOf("<CancelText>", ChipIndex, end_prompts - ChipIndex);
-                            end_ws = XmlString.IndexOf("</CancelText>", ChipIndex, end_prompts - ChipIndex);
+                            start_ws = XmlString.IndexOf("<CancelText>", search_start, end_prompts - search_start);
+                            end_ws = XmlString.IndexOf("</CancelText>", search_start, end_prompts - search_start);
                             CancelText = XmlString.Substring(start_ws + 12, end_ws - start_ws - 12);
                             this.cancelButton.Text = CancelText;
 
-                            start_ws = XmlString.IndexOf("<ApplyText>", ChipIndex, end_prompts - ChipIndex);
-                            end_ws = XmlString.IndexOf("</ApplyText>", ChipIndex, end_prompts - ChipIndex);
+                            start_ws = XmlString.IndexOf("<ApplyText>", search_start, end_prompts - search_start);
+                            end_ws = XmlString.IndexOf("</ApplyText>", search_start, end_prompts - search_start);
                             ApplyText = XmlString.Substring(start_ws + 11, end_ws - start_ws - 11);
                             this.ApplyButton.Text = ApplyText;
 
                             // Counts the closing RegEntries tags in this block. The count is used
                             // only to skip entry parsing when there are none.
-                            int max_options = 0;
-                            int tempIndex = ChipIndex;
+                            int entry_count = 0;
+                            int tempIndex = search_start;
                             while (tempIndex != -1)
                             {
                                 tempIndex = XmlString.IndexOf("</RegEntries>", tempIndex, end_prompts - tempIndex);
                                 if (tempIndex != -1)
                                 {
                                     tempIndex++;
-                                    max_options++;
+                                    entry_count++;
                                 }
                             }
 
-                            if (max_options > 0)
+                            if (entry_count > 0)
                             {
-                                int current_option_index = 0;
-                                tempIndex = ChipIndex;
+                                int end_entry = 0;
+                                tempIndex = search_start;
                                 if (tempIndex != -1)
                                 {
                                     while (tempIndex != -1)
@@ -429,9 +429,9 @@ namespace VoodooTools
                                         tempIndex = XmlString.IndexOf("<RegEntries>", tempIndex, end_prompts - tempIndex);
                                         if (tempIndex != -1)
                                         {
-                                            current_option_index = XmlString.IndexOf("</RegEntries>", tempIndex, end_prompts - tempIndex);
+                                            end_entry = XmlString.IndexOf("</RegEntries>", tempIndex, end_prompts - tempIndex);
 
-                                            if ((current_option_index != -1) && (tempIndex != -1))
+                                            if ((end_entry != -1) && (tempIndex != -1))
                                             {
                                                 RegEntryData tempRegEntry = new RegEntryData();
 
@@ -580,7 +580,7 @@ namespace VoodooTools
                     }
                 }
                 // The next search starts after this block, so each language block is checked once.
-                ChipIndex = end_prompts + 1;
+                search_start = end_prompts + 1;
             }
             while (start_prompts != -1 && end_prompts != -1);
 
@@ -758,22 +758,22 @@ namespace VoodooTools
                 }
 
                 BaseKey = new string(aryOut);
-                int indexOf = BaseKey.IndexOf(": ");
-                int indexOf2 = BaseKey.IndexOf("\r\n");
-                if (indexOf != -1)
+                int countStart = BaseKey.IndexOf(": ");
+                int countEnd = BaseKey.IndexOf("\r\n");
+                if (countStart != -1)
                 {
                     // The count is the text between ": " and the first CRLF. For example, "Count:
                     // 2\r\n" gives 2. BaseKey only holds this text for a moment and is overwritten
                     // below.
-                    BaseKey = BaseKey.Substring(indexOf + 2, indexOf2 - indexOf - 2);
+                    BaseKey = BaseKey.Substring(countStart + 2, countEnd - countStart - 2);
                     AdapterCount = int.Parse(BaseKey);
                 }
             }
             npcs.Close();
 
-            string[] Text = new string[AdapterCount];
+            string[] fullText = new string[AdapterCount];
             string[] shortText = new string[AdapterCount];
-            int indexOf3 = -1;
+            int keyIndex = -1;
 
             // Read from server information on each TELTEVO enabled Cards in the system
             for (int i = 0; i < AdapterCount; i++)
@@ -805,11 +805,11 @@ namespace VoodooTools
                     {
                         newAry[j] = aryOut[j];
                     }
-                    Text[i] = new string(newAry);
+                    fullText[i] = new string(newAry);
 
-                    indexOf3 = Text[i].IndexOf("Key:");
+                    keyIndex = fullText[i].IndexOf("Key:");
                     // The text before "Key:" is the name shown in the selection dialog.
-                    shortText[i] = Text[i].Substring(0, indexOf3);
+                    shortText[i] = fullText[i].Substring(0, keyIndex);
                 }
                 npcs.Close();
             }
@@ -834,15 +834,15 @@ namespace VoodooTools
             }
             // The registry path is searched in both the uppercase and mixed-case forms of the
             // native machine root.
-            indexOf3 = Text[SelectIndex].IndexOf("\\REGISTRY\\Machine\\");
-            if (indexOf3 == -1)
+            keyIndex = fullText[SelectIndex].IndexOf("\\REGISTRY\\Machine\\");
+            if (keyIndex == -1)
             {
-                indexOf3 = Text[SelectIndex].IndexOf("\\Registry\\Machine\\");
+                keyIndex = fullText[SelectIndex].IndexOf("\\Registry\\Machine\\");
             }
             
             // A " 64Bit" marker after the path ends the path and sets is64Bit. Without the marker,
             // the path runs to the end of the reply.
-            int index64 = Text[SelectIndex].IndexOf(" 64Bit");
+            int index64 = fullText[SelectIndex].IndexOf(" 64Bit");
             if (index64 != -1)
             {
                 is64Bit = true;
@@ -850,11 +850,11 @@ namespace VoodooTools
             }
             else
             {
-                index64 = Text[SelectIndex].Length;
+                index64 = fullText[SelectIndex].Length;
             }
 
             // Get subkey path from driver info string
-            BaseKey = Text[SelectIndex].Substring(indexOf3 + 18, index64 - indexOf3 - 18); // Length of "\Registry\Machine\"
+            BaseKey = fullText[SelectIndex].Substring(keyIndex + 18, index64 - keyIndex - 18); // Length of "\Registry\Machine\"
             if (BaseKey == null)
             {
                 return false;
@@ -1116,7 +1116,7 @@ namespace VoodooTools
         /// The edit dialog works on the entry currently selected in the tree. Only an OK result
         /// stores the new index and marks the entry to be saved.
         /// </summary>
-        private void d3donEditForm(object sender, EventArgs e)
+        private void d3dEditForm(object sender, EventArgs e)
         {
             EditEntryForm eef = new EditEntryForm(d3dSelectedData,OkText,CancelText);
 
@@ -1465,13 +1465,13 @@ namespace VoodooTools
         /// A SelectedIndex of -1 (no selection) is stored as is. SetSelected during loading also
         /// arrives here and marks the entry Changed.
         /// </summary>
-        private void d3dOnSelectionCnaged(object sender, EventArgs e)
+        private void d3dOnSelectionChanged(object sender, EventArgs e)
         {
             d3dAaData.currentIndex = d3dAaListBox.SelectedIndex;
             d3dAaData.Changed = true;
         }
 
-        private void glideOnSelectedChange(object sender, EventArgs e)
+        private void glideOnSelectionChanged(object sender, EventArgs e)
         {
             glideAaData.currentIndex = glideAaListBox.SelectedIndex;
             glideAaData.Changed = true;
@@ -1601,7 +1601,7 @@ namespace VoodooTools
             this.direct3dTreeView.Size = new System.Drawing.Size(206, 209);
             this.direct3dTreeView.TabIndex = 0;
             this.direct3dTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.d3dAfterSelect);
-            this.direct3dTreeView.DoubleClick += new System.EventHandler(this.d3donEditForm);
+            this.direct3dTreeView.DoubleClick += new System.EventHandler(this.d3dEditForm);
             // 
             // d3dAaPanel
             // 
@@ -1619,7 +1619,7 @@ namespace VoodooTools
             this.d3dAaListBox.Name = "d3dAaListBox";
             this.d3dAaListBox.Size = new System.Drawing.Size(120, 17);
             this.d3dAaListBox.TabIndex = 1;
-            this.d3dAaListBox.SelectedIndexChanged += new System.EventHandler(this.d3dOnSelectionCnaged);
+            this.d3dAaListBox.SelectedIndexChanged += new System.EventHandler(this.d3dOnSelectionChanged);
             // 
             // d3dAaLabel
             // 
@@ -1716,7 +1716,7 @@ namespace VoodooTools
             this.glideAaListBox.Name = "glideAaListBox";
             this.glideAaListBox.Size = new System.Drawing.Size(120, 17);
             this.glideAaListBox.TabIndex = 1;
-            this.glideAaListBox.SelectedIndexChanged += new System.EventHandler(this.glideOnSelectedChange);
+            this.glideAaListBox.SelectedIndexChanged += new System.EventHandler(this.glideOnSelectionChanged);
             // 
             // glideAaLabel
             // 
