@@ -193,15 +193,13 @@ namespace VoodooTools
             if (this.direct3dTreeView.Nodes.Count > 0)
             {
                 this.direct3dTreeView.SelectedNode = this.direct3dTreeView.Nodes[0];
-                TreeNode selectedNode = this.direct3dTreeView.SelectedNode;
-                d3dSelectedData = (RegEntryData)selectedNode.Tag;
+                d3dSelectedData = (RegEntryData)this.direct3dTreeView.SelectedNode.Tag;
                 updateD3dListView(d3dSelectedData);
             }
             if (this.glideTreeView.Nodes.Count > 0)
             {
                 this.glideTreeView.SelectedNode = this.glideTreeView.Nodes[0];
-                TreeNode selectedNode = this.glideTreeView.SelectedNode;
-                glideSelectedData = (RegEntryData)selectedNode.Tag;
+                glideSelectedData = (RegEntryData)this.glideTreeView.SelectedNode.Tag;
                 updateGlideListView(glideSelectedData);
             }
         }
@@ -653,7 +651,7 @@ namespace VoodooTools
             }
 
             // Get values for anti-aliasing
-            GetRegValue((RegEntryData)d3dAaData);
+            GetRegValue(d3dAaData);
             for (int i = 0; i < d3dAaData.NumberOfOptions; i++)
             {
                 d3dAaListBox.Items.Add(d3dAaData.Prompts[i]);
@@ -681,7 +679,7 @@ namespace VoodooTools
                 }
             }
 
-            GetRegValue((RegEntryData)glideAaData);
+            GetRegValue(glideAaData);
             for (int i = 0; i < glideAaData.NumberOfOptions; i++)
             {
                 glideAaListBox.Items.Add(glideAaData.Prompts[i]);
@@ -747,17 +745,10 @@ namespace VoodooTools
             if (sr.ReadLine() == "TeltevoAdapterServer")
             {
                 sw.WriteLine("\r\n");
-                char[] aryCount = new char[512];
+                char[] reply = new char[512];
                 // A single Read of up to 512 characters is taken as the whole reply.
-                int count = sr.Read(aryCount, 0, aryCount.Length);
-                char[] aryOut = new char[count];
-
-                for (int i = 0; i < count; i++)
-                {
-                    aryOut[i] = aryCount[i];
-                }
-
-                BaseKey = new string(aryOut);
+                int count = sr.Read(reply, 0, reply.Length);
+                BaseKey = new string(reply, 0, count);
                 int countStart = BaseKey.IndexOf(": ");
                 int countEnd = BaseKey.IndexOf("\r\n");
                 if (countStart != -1)
@@ -796,16 +787,10 @@ namespace VoodooTools
                 if (sr.ReadLine() == "TeltevoAdapterServer")
                 {
                     sw.WriteLine("\r\n");
-                    char[] aryOut = new char[512];
-                    int count = sr.Read(aryOut, 0, aryOut.Length);
+                    char[] reply = new char[512];
+                    int count = sr.Read(reply, 0, reply.Length);
                     // The last two characters of the reply are dropped before the reply is stored.
-                    char[] newAry = new char[count - 2];
-
-                    for (int j = 0; j < count - 2; j++)
-                    {
-                        newAry[j] = aryOut[j];
-                    }
-                    fullText[i] = new string(newAry);
+                    fullText[i] = new string(reply, 0, count - 2);
 
                     keyIndex = fullText[i].IndexOf("Key:");
                     // The text before "Key:" is the name shown in the selection dialog.
@@ -884,7 +869,7 @@ namespace VoodooTools
 
                         if (i % 2 == 0)
                         {
-                            tempChar[(byte)(i / 2)] = (char)((byte[])o)[i];
+                            tempChar[i / 2] = (char)((byte[])o)[i];
                         }
                     }
 
@@ -1226,17 +1211,13 @@ namespace VoodooTools
                             case RegistryValueKind.String:
                                 if (data.KeyType == (int)KeyType.String)
                                 {
-                                    string s;
-                                    s = (string)o;
-                                    data.ValueInReg = s;
+                                    data.ValueInReg = (string)o;
                                 }
                                 break;
                             case RegistryValueKind.DWord:
                                 if (data.KeyType == (int)KeyType.Dword)
                                 {
-                                    int i;
-                                    i = (int)o;
-                                    data.ValueInReg = i.ToString();
+                                    data.ValueInReg = ((int)o).ToString();
                                 }
                                 break;
                         }
@@ -1264,18 +1245,13 @@ namespace VoodooTools
                             case RegistryValueKind.String:
                                 if (data.KeyType == (int)KeyType.String)
                                 {
-                                    string s;
-                                    s = (string)o;
-                                    data.ValueInReg = s;
-
+                                    data.ValueInReg = (string)o;
                                 }
                                 break;
                             case RegistryValueKind.DWord:
                                 if (data.KeyType == (int)KeyType.Dword)
                                 {
-                                    int i;
-                                    i = (int)o;
-                                    data.ValueInReg = i.ToString();
+                                    data.ValueInReg = ((int)o).ToString();
                                 }
                                 break;
                         }
@@ -1435,7 +1411,7 @@ namespace VoodooTools
             {
                 index = 0;
             }
-            ListViewItem lvi = new ListViewItem((data.Prompts[index]), (int)(-1));
+            ListViewItem lvi = new ListViewItem(data.Prompts[index], -1);
             Direct3dListView.Items.Add(lvi);
         }
 
@@ -1457,7 +1433,7 @@ namespace VoodooTools
             {
                 index = 0;
             }
-            ListViewItem lvi = new ListViewItem((data.Prompts[index]), (int)(-1));
+            ListViewItem lvi = new ListViewItem(data.Prompts[index], -1);
             GlideListView.Items.Add(lvi);
         }
 
