@@ -106,7 +106,7 @@ namespace VoodooTools
         /// to that length.
         /// </summary>
         private static string[] IdString = new string[] { "Velocity", "Voodoo 3", "Voodoo4 4000", "Voodoo4 4500", "Voodoo5 5000", "Voodoo5 5500", "Voodoo5 6000" };
-        private static int[] ChipId = new int[] { 2, 2, 1, 1, 1, 1, 1 };
+        private static int[] ChipId = new int[] { Voodoo3, Voodoo3, VSA100, VSA100, VSA100, VSA100, VSA100 };
         private static int[] NumChips = new int[] { 1, 1, 1, 1, 2, 2, 4 };
         /// <summary>
         /// A value in the same space as the AaModeData strings, so "0", "2" and so on. -1 never
@@ -151,8 +151,8 @@ namespace VoodooTools
             glideAaData.KeyType = (int)KeyType.String;
             glideAaData.DefaultIndex = -1;
 
-            // One slot per name in IdString (7). GetAdapterInfo fills each slot by index.
-            AdapterTable = new AdapterData[7];
+            // One slot per name in IdString. GetAdapterInfo fills each slot by index.
+            AdapterTable = new AdapterData[IdString.Length];
         }
 
         // UI event handlers
@@ -545,12 +545,12 @@ namespace VoodooTools
                                                 // but never shown or saved.
                                                 switch (tempRegEntry.SubKeyIndex)
                                                 {
-                                                    case 0: // D3DKEY
-                                                    case 1: // D3D
-                                                    case 3: // Default
+                                                    case (int)SubKeyIndex.D3DKEY:
+                                                    case (int)SubKeyIndex.D3D:
+                                                    case (int)SubKeyIndex.DEFAULT:
                                                         direct3dTreeView.Nodes.Add(tn);
                                                         break;
-                                                    case 2: // Glide
+                                                    case (int)SubKeyIndex.GLIDEKEY:
                                                         glideTreeView.Nodes.Add(tn);
                                                         break;
                                                     default:
